@@ -1,4 +1,4 @@
-// Stand-in for Nancy and Nancy.Hosting.Self (not served here): the GET routes of the program's modules on HttpListener.
+// Stand-in for Nancy and Nancy.Hosting.Self (not served here): the modules' GET routes on HttpListener.
 namespace Nancy
 {
     using System;
@@ -6,9 +6,9 @@ namespace Nancy
 
     public class NancyModule
     {
-        public Dictionary<string, Func<object>> Routes = new Dictionary<string, Func<object>>();
+        public Dictionary<string, Func<object>> Routes = new();
         public dynamic Request;
-        public void Get<T>(string path, Func<dynamic, T> action) => Routes["GET " + path] = () => action(null);
+        public void Get<T>(string path, Func<dynamic, T> action) => Routes[path] = () => action(null);
     }
 }
 
@@ -17,15 +17,14 @@ namespace Nancy.Hosting.Self
     using System;
     using System.Linq;
     using System.Net;
-    using System.Reflection;
     using System.Text;
 
     public class UrlReservations { public bool CreateAutomatically; }
     public class HostConfiguration { public UrlReservations UrlReservations; }
 
-    public class NancyHost : IDisposable
+    public class NancyHost
     {
-        private readonly HttpListener listener = new HttpListener();
+        private readonly HttpListener listener = new();
         public NancyHost(HostConfiguration configuration, Uri uri) => listener.Prefixes.Add(uri.ToString());
         public void Start() { listener.Start(); listener.BeginGetContext(Handle, null); }
         public void Stop() => listener.Stop();
@@ -41,22 +40,14 @@ namespace Nancy.Hosting.Self
             response.StatusCode = 404;
             try
             {
-                foreach (var type in Assembly.GetEntryAssembly().GetTypes().Where(t => t.IsSubclassOf(typeof(NancyModule))))
+                foreach (var type in typeof(NancyModule).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(NancyModule))))
                 {
                     var module = (NancyModule)Activator.CreateInstance(type);
                     module.Request = new { Query = context.Request.QueryString };
-                    if (module.Routes.TryGetValue(context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath, out var route))
-                    {
-                        body = route().ToString();
-                        response.StatusCode = 200;
-                    }
+                    if (module.Routes.TryGetValue(context.Request.Url.AbsolutePath, out var route)) { body = route().ToString(); response.StatusCode = 200; }
                 }
             }
-            catch (Exception e)
-            {
-                body = e.Message;
-                response.StatusCode = 500;
-            }
+            catch (Exception e) { body = e.Message; response.StatusCode = 500; }
             response.Close(Encoding.UTF8.GetBytes(body), false);
         }
     }

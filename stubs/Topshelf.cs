@@ -1,4 +1,4 @@
-// Stand-in for Topshelf (not served here): runs the service in the console until Ctrl+C, as Topshelf does outside Windows.
+// Stand-in for Topshelf (not served here): runs the service in the console until Ctrl+C.
 namespace Topshelf
 {
     using System;
@@ -26,16 +26,16 @@ namespace Topshelf
     public class HostConfigurator
     {
         public Action<string> Run;
-        public string ServiceName;
+        public string Name;
         public void Service<T>(Action<ServiceConfigurator<T>> configure) { var service = new ServiceConfigurator<T>(); configure(service); Run = service.Run; }
         public void RunAsLocalSystem() { }
         public void SetDescription(string description) { }
         public void SetDisplayName(string name) { }
-        public void SetServiceName(string name) => ServiceName = name;
+        public void SetServiceName(string name) => Name = name;
     }
 
     public static class HostFactory
     {
-        public static void Run(Action<HostConfigurator> configure) { var host = new HostConfigurator(); configure(host); host.Run(host.ServiceName); }
+        public static void Run(Action<HostConfigurator> configure) { var host = new HostConfigurator(); configure(host); host.Run(host.Name); }
     }
 }

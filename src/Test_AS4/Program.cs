@@ -14,6 +14,7 @@ namespace ReaderService
     {
         static void Main(string[] args)
         {
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
             // Nastavení konfigurace služby
 
             HostFactory.Run(configurator =>
