@@ -25,6 +25,7 @@ namespace Nancy.Hosting.Self
     public class NancyHost
     {
         private readonly HttpListener listener = new();
+        private readonly Type[] modules = typeof(NancyModule).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(NancyModule))).ToArray();
         public NancyHost(HostConfiguration configuration, Uri uri) => listener.Prefixes.Add(uri.ToString());
         public void Start() { listener.Start(); listener.BeginGetContext(Handle, null); }
         public void Stop() => listener.Stop();
@@ -40,7 +41,7 @@ namespace Nancy.Hosting.Self
             response.StatusCode = 404;
             try
             {
-                foreach (var type in typeof(NancyModule).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(NancyModule))))
+                foreach (var type in modules)
                 {
                     var module = (NancyModule)Activator.CreateInstance(type);
                     module.Request = new { Query = context.Request.QueryString };
