@@ -39,7 +39,6 @@ namespace ReaderService
         {
             string connectionString = ConfigurationManager.ConnectionStrings["myConn"].ConnectionString;
 
-            string[] arg = Environment.GetCommandLineArgs();
             List<string> _data = new List<string>();
 
             // nastavení připojení na databázi Sybase
