@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the service, asks it, stops it with Ctrl+C.
 set -m
-cd "$(dirname "$0")/src/Test_AS4" && dotnet build -v q || exit 1
+cd "$(dirname "$0")/src/ReaderService" && dotnet build -v q || exit 1
 pass=0 fail=0
 check() { [ "$1" = "$2" ] && pass=$((pass+1)) || { fail=$((fail+1)); echo "FAIL: $1"; }; }
 dotnet run --no-build & pid=$!
