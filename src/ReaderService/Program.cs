@@ -1,14 +1,10 @@
 namespace ReaderService
 {
-    using Nancy;
     using System.Configuration;
     using System.Data.Odbc;
     using System.Collections.Generic;
 
-    using System;
     using Topshelf;
-
-    using Newtonsoft.Json;
 
     public class Program
     {
